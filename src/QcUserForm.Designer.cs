@@ -81,7 +81,7 @@ namespace Torvoza.Wms
             this.Controls.Add(this.dvQCSetting);
             this.Name = "QcUserForm";
             this.Text = "QC人员设置";
-            this.Load += new System.EventHandler(this.QCSettingForm_Load);
+            this.Load += new System.EventHandler(this.QcUserForm_Load);
             this.Controls.SetChildIndex(this.dvQCSetting, 0);
             ((System.ComponentModel.ISupportInitialize)(this.popupMenuContext)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dvQCSetting)).EndInit();

@@ -174,7 +174,7 @@ namespace Torvoza.Wms
             _BarManager.SetBarItemStatus(currentEditStatus);
         }
 
-        private void QCSettingForm_Load(object sender, EventArgs e)
+        private void QcUserForm_Load(object sender, EventArgs e)
         {
             ToolbarSetting();
             GetGridData();
