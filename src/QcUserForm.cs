@@ -74,7 +74,7 @@ namespace Torvoza.Wms
             // value still being typed is part of the table that is checked and saved.
             gvQCSetting.PostEditor();
             gvQCSetting.UpdateCurrentRow();
-            DataTable dt = ((DataTable)dvQCSetting.DataSource);  //get data from gridview
+            DataTable dt = (DataTable)dvQCSetting.DataSource;  //get data from gridview
             DataSet ds = null; 
             DataRow dr;
 
@@ -95,7 +95,6 @@ namespace Torvoza.Wms
                     else
                     {
                         string sUserNo = ConvertService.ConvertToString(dr["UserNo"]);
-                        string sUserName = ConvertService.ConvertToString(dr["UserName"]);
                         if (string.IsNullOrEmpty(sUserNo))
                         {
                             // A row with an empty code is dropped before saving: if it was added
@@ -192,9 +191,8 @@ namespace Torvoza.Wms
             // error text until the value is changed.
             if (gvQCSetting.FocusedColumn.FieldName == "UserNo")
             {
-                string sprcID = ConvertService.ConvertToString(e.Value);
-                bool isExist = IsQCIDExist(sprcID);
-                if (isExist)
+                string sUserNo = ConvertService.ConvertToString(e.Value);
+                if (IsQCIDExist(sUserNo))
                 {
                     XtraMessageBox.Show(LanguageManager.GetLanguage("", "", "此QC人员代码已存在！"), "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     e.Valid = false;
@@ -216,10 +214,9 @@ namespace Torvoza.Wms
             DataRow dr = GenericCommon.GetDataRowByDataTableSelect(dt, "UserNo = '" + (id ?? string.Empty).Replace("'", "''") + "'");
             if (dr != null)
             {
-                int dtRow = dt.Rows.IndexOf(dr);
                 // A match on the focused row is the row being edited itself, so it does not count
                 // as a duplicate.
-                if (gvQCSetting.GetRowHandle(dtRow) == gvQCSetting.FocusedRowHandle)
+                if (gvQCSetting.GetRowHandle(dt.Rows.IndexOf(dr)) == gvQCSetting.FocusedRowHandle)
                     return false;
                 else
                 return true;
