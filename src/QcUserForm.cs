@@ -149,7 +149,7 @@ namespace Torvoza.Wms
         {
             DataTable dt = Generic.GetTableData("QcUser");
             dvQCSetting.DataSource = dt;
-            // The table's key is removed after binding, presumably so rows can be added or changed
+            // The table's key is removed after binding, so rows can be added or changed
             // in the grid without the key constraint rejecting them.
             GenericCommon.RemoveDataTableKey(dt);
             SetControlStatus(EditStatus.View);
